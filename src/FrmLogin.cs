@@ -6,7 +6,7 @@ using Renlaza.AVS.Console.UI;
 using Renlaza.AVS.Console.UI.Util;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.Configuration;
 using System;
 using System.ComponentModel;
@@ -1008,7 +1008,7 @@ namespace Renlaza.AVS.Console
             // Each entry is looked up as a message code and ends with CRLF. Moving the caret to
             // the end lets ScrollToCaret show the newest line.
             txtStatus.Text += string.Format("{0} {1}", GetMessage(text), "\r\n");
-            txtStatus.Select(this.txtStatus.Text.Length, -1);
+            txtStatus.Select(this.txtStatus.Text.Length, 0);
             txtStatus.ScrollToCaret();
         }
 

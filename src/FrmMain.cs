@@ -19,7 +19,7 @@ using Renlaza.AVS.Service.RemoteControl;
 using Renlaza.AVS.UI.Controls;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Telerik.WinControls;
 using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
@@ -2539,7 +2539,7 @@ namespace Renlaza.AVS.Console
             this.logTextBox.Text += string.Format("[{0}]:{1} {2}", DateTime.Now.ToString("HH:mm:ss"), text,
                 (newLine) ? "\r\n" : string.Empty);
             // Moves the caret to the end so that ScrollToCaret keeps the newest line visible.
-            this.logTextBox.Select(this.logTextBox.Text.Length, -1);
+            this.logTextBox.Select(this.logTextBox.Text.Length, 0);
             this.logTextBox.ScrollToCaret();
         }
 
@@ -2626,7 +2626,7 @@ namespace Renlaza.AVS.Console
 
                 // Needs ctrInventory, which BuildLayout creates.
                 this.ctrInventory.BtnAction.Items[0].Text = GetMessage("rmiFindAgent");
-                this.ctrInventory.BtnAction.Items[2].Text = GetMessage("rmiChat");
+                this.ctrInventory.BtnAction.Items[1].Text = GetMessage("rmiChat");
                 this.ctrInventory.BtnAction.Items[3].Text = GetMessage("rmiRemoteControl");
                 this.ctrInventory.BtnAction.Items[4].Text = GetMessage("rmiFileTransfer");
             }

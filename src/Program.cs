@@ -2,7 +2,7 @@ namespace Renlaza.AVS.Console
 {
     using System;
     using System.Windows.Forms;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Diagnostics;
     using System.Configuration;
     using Microsoft.Practices.Unity.Configuration;

@@ -7,8 +7,7 @@ using Renlaza.AVS.Common;
 using Renlaza.AVS.Common.Entities;
 using Renlaza.AVS.Console.UI.Util;
 using Renlaza.AVS.Console.Util;
-using Renlaza.AVS.Console.Resources.Reader;
-using Microsoft.Practices.Unity;
+using Unity;
 using Telerik.WinControls.UI;
 using System.Collections;
 

@@ -7,7 +7,6 @@ namespace Renlaza.AVS.Console.Util
     using System.IO;
     using Telerik.WinControls.UI;
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-    using Renlaza.AVS.Common.ExceptionHandling;
     using System.Reflection;
     using Renlaza.AVS.Console.UI.Util;
 

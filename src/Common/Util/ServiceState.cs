@@ -1,0 +1,13 @@
+namespace Renlaza.AVS.Common.Util
+{
+    /// <summary>
+    /// State of a session or of an agent.
+    /// </summary>
+    public enum ServiceState
+    {
+        Run,
+        Stop,
+        Enable,
+        Disable
+    }
+}
