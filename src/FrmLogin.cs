@@ -146,6 +146,9 @@ namespace Renlaza.AVS.Console
             // resolves from it.
             unityContainer = myContainer;
             Configuration = unityContainer.Resolve<IConfiguration>("Configuration");
+            // The handle must exist before the connecting thread starts, or its InvokeRequired
+            // check cannot send it back to this form's thread.
+            CreateHandle();
             InitConnection();
         }
 
