@@ -29,21 +29,23 @@ namespace Renlaza.AVS.Console.UI
             // 
             // lblMessage
             // 
+            this.lblMessage.AutoSize = false;
             this.lblMessage.BackColor = System.Drawing.Color.Transparent;
-            this.lblMessage.Location = new System.Drawing.Point(12, 14);
+            this.lblMessage.Location = new System.Drawing.Point(12, 12);
             this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(252, 32);
             // 
             // progress
             // 
-            this.progress.Location = new System.Drawing.Point(12, 40);
+            this.progress.Location = new System.Drawing.Point(12, 50);
             this.progress.MarqueeAnimationSpeed = 50;
             this.progress.Name = "progress";
-            this.progress.Size = new System.Drawing.Size(296, 16);
+            this.progress.Size = new System.Drawing.Size(336, 14);
             this.progress.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(233, 68);
+            this.btnCancel.Location = new System.Drawing.Point(273, 14);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 24);
             this.btnCancel.TabIndex = 0;
@@ -53,7 +55,7 @@ namespace Renlaza.AVS.Console.UI
             // FrmReconnecting
             // 
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(320, 104);
+            this.ClientSize = new System.Drawing.Size(360, 88);
             this.ControlBox = false;
             this.Controls.Add(this.lblMessage);
             this.Controls.Add(this.progress);

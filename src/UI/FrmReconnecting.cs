@@ -100,7 +100,17 @@ namespace Renlaza.AVS.Console.UI
         {
             this.stop.Set();
             this.Close();
-            this.main.CloseWindow();
+
+            // The main window is closed a moment later, once this dialog's modal loop has ended:
+            // closing the owner from inside that loop leaves the program hanging under Mono.
+            FrmMain owner = this.main;
+            var later = new System.Windows.Forms.Timer { Interval = 100 };
+            later.Tick += (s, args) =>
+            {
+                later.Dispose();
+                owner.CloseWindow();
+            };
+            later.Start();
         }
 
         private static string GetMessage(string msgCode)
