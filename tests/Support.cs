@@ -49,7 +49,15 @@ namespace Renlaza.AVS.Console.Tests
             });
             this.process.OutputDataReceived += (s, e) => { lock (this.output) { this.output.Add(e.Data ?? string.Empty); } };
             this.process.BeginOutputReadLine();
-            Assert.True(this.WaitOutput("listening"), "the gateway stand-in did not start");
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => this.Dispose();
+            bool started = this.WaitOutput("listening");
+            if (!started)
+            {
+                // The test fails before it holds the stand-in: stop it here.
+                this.Dispose();
+            }
+
+            Assert.True(started, "the gateway stand-in did not start");
         }
 
         public int Port { get; private set; }

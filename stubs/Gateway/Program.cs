@@ -10,7 +10,7 @@
 // Main connection (console -> gateway: answers)
 //   HELLO <version>                      VERSION <No|Optional|Mandatory> <protocol> <latest> <url>
 //   SIGNIN <user> <passwordHash>         SIGNIN Ok <sessionId> <startAt>, or SIGNIN Client1 then CLOSE
-//   KEEPALIVE                            (nothing)
+//   KEEPALIVE                            printed as "keep-alive from <user or address>"
 //   CLOSE                                the gateway closes the socket
 //   AGENTS                               AGENTS <total> <num> <count> + AGENT lines (online agents)
 //   SEARCH <text> <searchId>             SEARCH <searchId> <total> <num> <count> + AGENT lines
@@ -48,6 +48,7 @@
 //   request <agent> <RC|FT>   the agent asks for a service (AGENTREQUEST to the signed-in consoles)
 //   drop <agent>              the agent's service connections close without a word
 //   close <user>              CLOSE to that user's consoles, then close them
+//   close *                   CLOSE to every console, signed in or not, then close them
 //   kick <user>               that user's console sockets close without a word
 //   quit                      stop the stand-in
 // The end of standard input only stops reading; the server keeps running.
@@ -378,6 +379,7 @@ namespace Renlaza.AVS.Stubs.Gateway
                     return SignIn(peer, Arg(1), Arg(2));
 
                 case "KEEPALIVE":
+                    Log("keep-alive from " + (peer.User ?? peer.Address));
                     return true;
 
                 case "CLOSE":
@@ -755,10 +757,11 @@ namespace Renlaza.AVS.Stubs.Gateway
             string command = words[0];
             string arg = words.Length > 1 ? words[1] : string.Empty;
             string rest = words.Length > 2 ? words[2] : string.Empty;
-            List<Peer> signedIn;
+            List<Peer> signedIn, all;
             Agent agent;
             lock (Sync)
             {
+                all = Peers.ToList();
                 signedIn = Peers.Where(p => p.SessionId != null).ToList();
                 Agents.TryGetValue(arg, out agent);
             }
@@ -822,7 +825,7 @@ namespace Renlaza.AVS.Stubs.Gateway
 
                 case "close":
                 case "kick":
-                    var users = signedIn.Where(p => p.User == arg).ToList();
+                    var users = command == "close" && arg == "*" ? all : signedIn.Where(p => p.User == arg).ToList();
                     Log(command + " " + users.Count + " console(s) of " + arg);
                     foreach (var p in users)
                     {
