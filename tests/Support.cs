@@ -91,6 +91,7 @@ namespace Renlaza.AVS.Console.Tests
 
         public void Dispose()
         {
+            Ui.CloseAll();
             try
             {
                 this.process.Kill();
@@ -106,6 +107,8 @@ namespace Renlaza.AVS.Console.Tests
     /// </summary>
     public static class Ui
     {
+        private static readonly List<Thread> Threads = new List<Thread>();
+
         /// <summary>
         /// Runs the program's own start-up (Program.DoStartup) on a new window thread.
         /// </summary>
@@ -132,6 +135,7 @@ namespace Renlaza.AVS.Console.Tests
             var thread = new Thread(() => body()) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            Threads.Add(thread);
         }
 
         /// <summary>
@@ -220,6 +224,14 @@ namespace Renlaza.AVS.Console.Tests
                 {
                 }
             }
+
+            // A window thread still running would close the next test's windows when it ends.
+            foreach (var thread in Threads)
+            {
+                thread.Join(10000);
+            }
+
+            Threads.Clear();
         }
     }
 }

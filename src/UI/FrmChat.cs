@@ -80,6 +80,12 @@ namespace Renlaza.AVS.Console.UI
         /// </summary>
         private void SetPeer(WhoDataType userType, string peer)
         {
+            // The pick's note (no other specialist online) is no part of a peer's conversation.
+            if (this.peer == null)
+            {
+                this.txtConversation.Clear();
+            }
+
             this.peerType = userType;
             this.peer = peer;
             this.pnlPick.Visible = false;
