@@ -251,6 +251,15 @@ namespace Telerik.WinControls.UI.Docking
 
         internal void RemovePage(TabPage page)
         {
+            // Mono's TabControl fails (GetTab out of range) when the page that holds a window's
+            // active control is removed: another tab is selected and the tab row made active first.
+            for (Control c = Tabs.Parent; c != null; c = c.Parent)
+            {
+                var container = c as ContainerControl;
+                if (container?.ActiveControl == null || !page.Contains(container.ActiveControl)) continue;
+                if (Tabs.SelectedTab == page && Tabs.TabCount > 1) Tabs.SelectedIndex = Tabs.SelectedIndex == 0 ? 1 : Tabs.SelectedIndex - 1;
+                container.ActiveControl = Tabs;
+            }
             if (Tabs.TabPages.Contains(page)) Tabs.TabPages.Remove(page);
             UpdateVisibility();
             UpdateCaption();
