@@ -218,7 +218,8 @@ namespace Renlaza.AVS.Console.Tests
             {
                 try
                 {
-                    form.Do(() => form.Dispose());
+                    // A window whose thread has ended (e.g. a closed dialog left behind) never answers.
+                    form.BeginInvoke(new Action(() => form.Dispose())).AsyncWaitHandle.WaitOne(5000);
                 }
                 catch (Exception)
                 {

@@ -65,9 +65,9 @@ namespace Renlaza.AVS.Console.UI
         }
 
         /// <summary>
-        /// Tries to connect every three seconds until it succeeds or the window closes; once
-        /// connected it sends the sign-in once and ends. It touches only the controller and the
-        /// main window's credentials, never this window.
+        /// Tries to connect every three seconds until the window closes; once connected it sends
+        /// the sign-in, and starts again if that connection is lost before the window closes. It
+        /// touches only the controller and the main window's credentials, never this window.
         /// </summary>
         private void Reconnect()
         {
@@ -82,7 +82,12 @@ namespace Renlaza.AVS.Console.UI
                     }
 
                     this.senderController.RequestSpecialistSignIn(this.main.UserName, AVSPassword.EncryptedPassword(this.main.UserPassword));
-                    return;
+
+                    // The window closes once the sign-in is accepted; a connection lost before
+                    // that (the main window then asks for no second dialog) is tried again.
+                    while (!this.stop.WaitOne(RetryMilliseconds) && this.senderController.Connected())
+                    {
+                    }
                 }
                 catch (Exception)
                 {

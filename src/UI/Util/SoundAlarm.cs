@@ -9,11 +9,12 @@ namespace Renlaza.AVS.Console.UI.Util
     public static class SoundAlarm
     {
         /// <summary>
-        /// Plays the notice sound on a pool thread, so a slow sound device never holds a window.
+        /// Plays the notice sound on a thread of its own, so a slow sound device never holds a
+        /// window nor the thread pool (under Mono without a sound card, plays at once can hang).
         /// </summary>
         public static void Play()
         {
-            ThreadPool.QueueUserWorkItem(state => SystemSounds.Exclamation.Play());
+            new Thread(() => SystemSounds.Exclamation.Play()) { IsBackground = true }.Start();
         }
     }
 }
