@@ -329,7 +329,7 @@ namespace Renlaza.AVS.Console.Tests
                 Assert.Equal(Msg("Win32Exception"), Ui.Answer());
                 main.BeginInvoke(new Action(() => Click(main.Field<PreviewControl>("preview").LblSendSessionId)));
                 Assert.Equal(Msg("Win32Exception"), Ui.Answer());
-                Assert.Equal(2, Count(Log(main), string.Format(Msg("ShowError"), string.Empty)));
+                Assert.True(Ui.WaitFor(() => Count(Log(main), string.Format(Msg("ShowError"), string.Empty)) == 2), Log(main));
             }
         }
 

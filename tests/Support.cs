@@ -47,8 +47,18 @@ namespace Renlaza.AVS.Console.Tests
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
             });
-            this.process.OutputDataReceived += (s, e) => { lock (this.output) { this.output.Add(e.Data ?? string.Empty); } };
-            this.process.BeginOutputReadLine();
+            // Read on a thread of its own: the pool's threads may all be busy for a while under Mono.
+            new Thread(() =>
+            {
+                string line;
+                while ((line = this.process.StandardOutput.ReadLine()) != null)
+                {
+                    lock (this.output)
+                    {
+                        this.output.Add(line);
+                    }
+                }
+            }) { IsBackground = true }.Start();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => this.Dispose();
             bool started = this.WaitOutput("listening");
             if (!started)
