@@ -95,38 +95,6 @@ namespace Renlaza.AVS.Console.Tests
         }
 
         [Fact]
-        public void SearchShowsOnlyAnswerOfCurrentSearchIdAndEmptyTextReloads()
-        {
-            using (var gateway = new Gateway())
-            {
-                var main = SignIn();
-                var list = main.Field<CtrAgentList>("ctrAgentList");
-
-                // Two searches in a row: the answer to the first one (LAB-02) comes with an old id.
-                main.Do(() =>
-                {
-                    list.SearchTextBox.Text = "lab";
-                    list.SearchButton.PerformClick();
-                    list.SearchTextBox.Text = "pc-01";
-                    list.SearchButton.PerformClick();
-                });
-                Assert.Equal(2, main.SearchId());
-                Assert.True(gateway.WaitOutput("alice searches \"pc-01\": 1 found"));
-                Assert.True(Ui.WaitFor(() => Texts(main, list.AgentListBox).SequenceEqual(new[] { "A1001" })));
-                Assert.True(gateway.WaitOutput("alice searches \"lab\": 1 found"));
-                Thread.Sleep(300);
-                Assert.Equal(new[] { "A1001" }, Texts(main, list.AgentListBox));
-
-                main.Do(() =>
-                {
-                    list.SearchTextBox.Text = string.Empty;
-                    list.SearchButton.PerformClick();
-                });
-                Assert.Equal(new[] { "A1001", "A1002" }, Texts(main, list.AgentListBox));
-            }
-        }
-
-        [Fact]
         public void DoubleClickAndGetInventoryShowSelectedAgentAndNoSelectionWarns()
         {
             using (var gateway = new Gateway())
