@@ -1,6 +1,5 @@
 namespace Renlaza.AVS.Console.UI.Util
 {
-    using System.Media;
     using System.Threading;
 
     /// <summary>
@@ -9,12 +8,12 @@ namespace Renlaza.AVS.Console.UI.Util
     public static class SoundAlarm
     {
         /// <summary>
-        /// Plays the notice sound on a thread of its own, so a slow sound device never holds a
-        /// window nor the thread pool (under Mono without a sound card, plays at once can hang).
+        /// Beeps on a thread of its own, so a slow sound device never holds a window; a beep
+        /// leaves nothing running where no sound device answers.
         /// </summary>
         public static void Play()
         {
-            new Thread(() => SystemSounds.Exclamation.Play()) { IsBackground = true }.Start();
+            new Thread(() => System.Console.Beep()) { IsBackground = true }.Start();
         }
     }
 }
