@@ -668,7 +668,7 @@ namespace Renlaza.AVS.Console
             this.ctrAgentList.SearchTextBox.Text = string.Empty;
             this.ctrAgentList.IsSearching = false;
             this.SenderBusinessController.RequestOnlineAgentsList();
-            this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+            this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace Renlaza.AVS.Console
                 this.tsslStartAt.Text = string.Format(GetMessage("StartAt"), this.Configuration.SessionConfig.StartAt.ToString("dd/MM/yyyy HH:mm:ss"));
                 this.tsslUsername.Text = string.Format(GetMessage("Username"), this.Configuration.SessionConfig.UserName);
                 this.tsslSessionState.Text = string.Format(GetMessage("SessionState"), this.Configuration.SessionConfig.SessionState);
-                this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+                this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
                 // Any state other than Disable shows the active icon.
                 if (this.Configuration.SessionConfig.SessionState == ServiceState.Disable)
                 {
@@ -1391,7 +1391,7 @@ namespace Renlaza.AVS.Console
             this.ctrAgentList.SearchTextBox.Text = string.Empty;
             this.ctrAgentList.IsSearching = false;
             this.SenderBusinessController.RequestOnlineAgentsList();
-            this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+            this.tsslLastAgentUpdate.Text = string.Format(GetMessage("LastAgentListUpdate"), DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
             this.UseWaitCursor = false;
         }
 
