@@ -25,6 +25,8 @@
 // Before a sign-in only HELLO, SIGNIN, KEEPALIVE and CLOSE are served (others: ERROR Server1).
 // Other consoles get SPECIALISTSTATE Enable/Disable when a console signs in / leaves, and
 // DOUBLESESSION when the same user signs in again elsewhere.
+// A console connection lost without a CLOSE keeps its session: the user's next sign-in, while no
+// other console of that user is signed in, gets the same session id and start time back.
 //
 // Service connection (a new connection): SERVICE <serviceSessionCode> -> SERVICE <code> <service> <agent>
 //   RC: DESKTOP <description>, held until BYE or drop.
@@ -106,6 +108,13 @@ namespace Renlaza.AVS.Stubs.Gateway
 
         public string SessionId;
 
+        public string StartAt;
+
+        /// <summary>
+        /// True once a CLOSE ended the connection: its session ends for good.
+        /// </summary>
+        public bool Closed;
+
         /// <summary>
         /// Writes one line of TAB-separated fields; TAB, CR and LF inside a field become spaces.
         /// </summary>
@@ -151,6 +160,11 @@ namespace Renlaza.AVS.Stubs.Gateway
         private static readonly object Sync = new object();
 
         private static readonly List<Peer> Peers = new List<Peer>();
+
+        /// <summary>
+        /// Sessions of connections lost without a CLOSE, by user: a sign-in of that user takes them on.
+        /// </summary>
+        private static readonly Dictionary<string, Peer> Lost = new Dictionary<string, Peer>();
 
         private static readonly Dictionary<string, ServiceSession> Services = new Dictionary<string, ServiceSession>();
 
@@ -336,6 +350,10 @@ namespace Renlaza.AVS.Stubs.Gateway
                 }
 
                 others = Peers.Where(p => p.SessionId != null).ToList();
+                if (peer.SessionId != null && !peer.Closed)
+                {
+                    Lost[peer.User] = peer;
+                }
             }
 
             if (peer.SessionId != null)
@@ -383,6 +401,7 @@ namespace Renlaza.AVS.Stubs.Gateway
                     return true;
 
                 case "CLOSE":
+                    peer.Closed = true;
                     Log((peer.User ?? peer.Address) + " closes");
                     return false;
 
@@ -522,12 +541,24 @@ namespace Renlaza.AVS.Stubs.Gateway
             lock (Sync)
             {
                 peer.User = user;
-                peer.SessionId = "S" + nextSession++;
+                Peer lost;
+                if (Lost.TryGetValue(user, out lost) && !Peers.Any(p => p.SessionId != null && p.User == user))
+                {
+                    Lost.Remove(user);
+                    peer.SessionId = lost.SessionId;
+                    peer.StartAt = lost.StartAt;
+                }
+                else
+                {
+                    peer.SessionId = "S" + nextSession++;
+                    peer.StartAt = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+                }
+
                 others = Peers.Where(p => p.SessionId != null && p != peer).ToList();
             }
 
             Log(user + " signed in: session " + peer.SessionId);
-            peer.Send("SIGNIN", "Ok", peer.SessionId, DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
+            peer.Send("SIGNIN", "Ok", peer.SessionId, peer.StartAt);
             foreach (var other in others)
             {
                 other.Send("SPECIALISTSTATE", "Enable", user, peer.SessionId);
@@ -831,6 +862,7 @@ namespace Renlaza.AVS.Stubs.Gateway
                     {
                         if (command == "close")
                         {
+                            p.Closed = true;
                             p.Send("CLOSE");
                         }
 
