@@ -251,13 +251,14 @@ namespace Telerik.WinControls.UI.Docking
 
         internal void RemovePage(TabPage page)
         {
-            // Mono's TabControl fails (GetTab out of range) when the page that holds a window's
-            // active control is removed: another tab is selected and the tab row made active first.
+            // Another tab is selected first, as a click does, so the strip shows the window that
+            // remains; Mono's TabControl also fails (GetTab out of range) when the page that holds a
+            // window's active control is removed, so the tab row is made active first.
+            if (Tabs.SelectedTab == page && Tabs.TabCount > 1) Tabs.SelectedIndex = Tabs.SelectedIndex == 0 ? 1 : Tabs.SelectedIndex - 1;
             for (Control c = Tabs.Parent; c != null; c = c.Parent)
             {
                 var container = c as ContainerControl;
                 if (container?.ActiveControl == null || !page.Contains(container.ActiveControl)) continue;
-                if (Tabs.SelectedTab == page && Tabs.TabCount > 1) Tabs.SelectedIndex = Tabs.SelectedIndex == 0 ? 1 : Tabs.SelectedIndex - 1;
                 container.ActiveControl = Tabs;
             }
             if (Tabs.TabPages.Contains(page)) Tabs.TabPages.Remove(page);
