@@ -62,7 +62,11 @@ namespace Renlaza.AVS.Console.Tests
                     Assert.Equal(expected[i + 1], Text(main, main, expected[i]));
                 }
 
-                Assert.StartsWith(string.Format(Msg("LastAgentListUpdate"), string.Empty), Text(main, main, "tsslLastAgentUpdate"));
+                string update = Text(main, main, "tsslLastAgentUpdate");
+                string prefix = string.Format(Msg("LastAgentListUpdate"), string.Empty);
+                Assert.StartsWith(prefix, update);
+                var at = DateTime.ParseExact(update.Substring(prefix.Length), "dd/MM/yyyy HH:mm:ss", null);
+                Assert.True(Math.Abs((DateTime.Now - at).TotalMinutes) < 5, update);
             }
         }
 
@@ -91,6 +95,31 @@ namespace Renlaza.AVS.Console.Tests
                     main.Do(() => list.Field<ToolStripItem>(steps[i]).PerformClick());
                     Assert.Equal(steps[i + 1], string.Join(" ", Texts(main, list.AgentListBox)));
                 }
+            }
+        }
+
+        [Fact]
+        public void SearchShowsTheAgentsFoundAndNoneWhenNothingMatches()
+        {
+            using (var gateway = new Gateway())
+            {
+                var main = SignIn();
+                var list = main.Field<CtrAgentList>("ctrAgentList");
+                Assert.True(Ui.WaitFor(() => Log(main).Contains(string.Format(Msg("LoadAgentList"), 2, 1, 1))), Log(main));
+
+                foreach (var search in new[] { "A1002", "zzz" })
+                {
+                    main.Do(() =>
+                    {
+                        list.SearchTextBox.Text = search;
+                        list.SearchButton.PerformClick();
+                    });
+                    Assert.True(gateway.WaitOutput("alice searches \"" + search + "\""));
+                    var found = search == "zzz" ? new string[0] : new[] { search };
+                    Assert.True(Ui.WaitFor(() => Texts(main, list.AgentListBox).SequenceEqual(found)), string.Join(" ", Texts(main, list.AgentListBox)));
+                }
+
+                Assert.True(Ui.WaitFor(() => Log(main).Contains(string.Format(Msg("LoadAgentList"), 0, 1, 1))), Log(main));
             }
         }
 
@@ -372,9 +401,9 @@ namespace Renlaza.AVS.Console.Tests
                 Assert.Equal(ServiceState.Run, main.Configuration.SessionConfig.SessionState);
                 Assert.True(main.Call(() => main.Visible));
 
-                // A dropped socket: the same, at once.
+                // A dropped socket: the same, at once, and the session goes on.
                 second.Type("kick alice");
-                Assert.True(second.WaitOutput("alice signed in: session S1001"));
+                Assert.True(second.WaitOutput("alice signed in: session S1000", 2));
                 Assert.True(Ui.WaitFor(() => !Application.OpenForms.OfType<FrmReconnecting>().Any()));
                 second.Type("quit");
                 var reconnecting = Ui.Window<FrmReconnecting>(f => f.Call(() => f.Visible));
