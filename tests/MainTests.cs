@@ -346,6 +346,11 @@ namespace Renlaza.AVS.Console.Tests
                 }
 
                 var dock = main.Field<RadDock>("radDock");
+                // Agents and Specialists share a strip: closing the one shown shows the other.
+                main.Do(() => dock.CloseWindow(main.Field<DockWindow>("dockAgentList")));
+                Assert.True(main.Call(() => main.Field<CtrConsoleList>("ctrConsoleList").Visible));
+                main.Do(() => main.Field<ToolStripItem>("rmiOnlineAgents").PerformClick());
+
                 var panels = new[] { "dockInventory", "rmiInventory", "dockAgentList", "rmiOnlineAgents", "dockConsoleList", "rmiOnlineSpecialist", "dockOutput", "rmiOutput" };
                 for (int i = 0; i < panels.Length; i += 2)
                 {
