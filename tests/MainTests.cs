@@ -117,6 +117,16 @@ namespace Renlaza.AVS.Console.Tests
                     Assert.True(gateway.WaitOutput("alice searches \"" + search + "\""));
                     var found = search == "zzz" ? new string[0] : new[] { search };
                     Assert.True(Ui.WaitFor(() => Texts(main, list.AgentListBox).SequenceEqual(found)), string.Join(" ", Texts(main, list.AgentListBox)));
+                    if (search == "A1002")
+                    {
+                        // Its inventory and a state notice update the agent found: it stays listed.
+                        Select(main, list.AgentListBox, "A1002");
+                        main.Do(() => Raise(list.AgentListBox, "OnDoubleClick"));
+                        WaitInventory(main, "A1002", "LAB-02", "16 GB", "/home/msmith", "Enable");
+                        gateway.Type("online A1002");
+                        Assert.True(Ui.WaitFor(() => Log(main).Contains(string.Format(Msg("ShowAgentState"), "A1002", "Enable"))), Log(main));
+                        Assert.Equal(found, Texts(main, list.AgentListBox));
+                    }
                 }
 
                 Assert.True(Ui.WaitFor(() => Log(main).Contains(string.Format(Msg("LoadAgentList"), 0, 1, 1))), Log(main));
@@ -271,6 +281,7 @@ namespace Renlaza.AVS.Console.Tests
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
                 string text = Regex.Replace(PdfText(pdf), @"\s", string.Empty);
                 var excel = XDocument.Load(xls).Descendants().Where(e => !e.HasElements).Select(e => e.Value).ToList();
+                Assert.Contains(Regex.Replace(Msg("Footer"), @"\s", string.Empty), text);
                 foreach (var value in values.Concat(headers))
                 {
                     Assert.Contains(Regex.Replace(value, @"\s", string.Empty), text);

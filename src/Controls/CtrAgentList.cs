@@ -24,6 +24,12 @@ namespace Renlaza.AVS.Console.Controls
         /// </summary>
         private bool isSearching = false;
 
+        /// <summary>
+        /// The fonts every item shares, so that no item adds font handles of its own.
+        /// </summary>
+        private static readonly Font ItemFont = new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, FontStyle.Bold);
+        private static readonly Font ItemDescriptionFont = new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, FontStyle.Regular);
+
         public bool IsSearching
         {
             get { return isSearching;}
@@ -166,7 +172,14 @@ namespace Renlaza.AVS.Console.Controls
         /// <param name="agSession">Data of the agent</param>
         public void UpdateUser(AgentSession agSession)
         {
+            int count = this.radListBox.Items.Count;
             this.RemoveUser(agSession.SessionCode);
+            // While searching, an agent found by the search is put back; others stay out.
+            if (IsSearching && this.radListBox.Items.Count < count)
+            {
+                this.AddAgent(agSession);
+                this.radListBox.Items.Sort(new GeneralComparer("Text", "asc"));
+            }
             this.LoadUser(agSession);
             UpdateCountLabel();
         }
@@ -182,8 +195,8 @@ namespace Renlaza.AVS.Console.Controls
             RadListBoxItem item = new RadListBoxItem(sessionId);
             item.DescriptionText = pcName;
             item.TextImageRelation = TextImageRelation.ImageBeforeText;
-            item.Font = new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, FontStyle.Bold);
-            item.DescriptionFont = new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, FontStyle.Regular);
+            item.Font = ItemFont;
+            item.DescriptionFont = ItemDescriptionFont;
             // Any OS code other than Linux or Mac shows the Windows icon.
             switch (oscode)
             {
