@@ -23,6 +23,7 @@ namespace Renlaza.AVS.Console.Util
             // A4 turned to landscape, with 30-point margins on every side.
             Document doc = new Document(PageSize.A4.Rotate(), 30f, 30f, 30f, 30f);
             PdfWriter.GetInstance(doc, new FileStream(fileName, FileMode.Create));
+            doc.Footer = new HeaderFooter(new Phrase(string.Empty), new Phrase(GetMessage("Footer")));
             doc.Open();
             // The table wraps to a new row after this many cells, so every row must add exactly
             // one cell per column to keep values under their headers.
@@ -62,9 +63,10 @@ namespace Renlaza.AVS.Console.Util
             }
             catch (Exception ex)
             {
-                // The policy decides what is done with the error; the document is still written
-                // with the rows added before it.
+                // The policy decides what is done with the error: a rethrow ends the export with it;
+                // otherwise the document is still written with the rows added before it.
                 bool rethrow = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
+                if (rethrow) throw;
             }
 
             doc.Add(table);
@@ -74,7 +76,6 @@ namespace Renlaza.AVS.Console.Util
             doc.AddCreationDate();
             doc.AddHeader(fileName, string.Empty);
             doc.AddSubject(GetMessage("Copyright"));
-            doc.Footer = new HeaderFooter(new Phrase(string.Empty), new Phrase(GetMessage("Footer")));
             doc.Close();
             mem.Close();
         }
