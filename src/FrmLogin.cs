@@ -239,7 +239,7 @@ namespace Renlaza.AVS.Console
             // 
             this.btnLogin.AllowShowFocusCues = true;
             this.btnLogin.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.btnLogin.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnLogin.DialogResult = System.Windows.Forms.DialogResult.None;
             resources.ApplyResources(this.btnLogin, "btnLogin");
             this.btnLogin.Name = "btnLogin";
             this.btnLogin.RootElement.ToolTipText = null;
@@ -522,6 +522,7 @@ namespace Renlaza.AVS.Console
             // OK from the configuration window closes this form with Abort, which the caller can
             // tell apart from OK, Cancel and No.
             DialogResult result = FormConfig.ShowDialog(this);
+            frmConfig.Dispose();
             if (result == DialogResult.OK)
             {
                 this.DialogResult = DialogResult.Abort;

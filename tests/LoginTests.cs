@@ -71,6 +71,11 @@ namespace Renlaza.AVS.Console.Tests
             }
 
             Assert.DoesNotContain(Msg("RequestSpecialistSignIn"), login.Call(() => Text(login, "txtStatus")));
+
+            // Closed after that, the window does not report a sign-in to Program.
+            Click(login, "rmiExit");
+            Assert.True(Ui.WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(login)));
+            Assert.Equal(DialogResult.No, login.DialogResult);
         }
 
         [Fact]
