@@ -115,6 +115,7 @@ namespace Renlaza.AVS.Console
                 if (String.IsNullOrEmpty(this.Configuration.SessionConfig.SessionId))
                 {
                     this.Close();
+                    return;
                 }
 
                 this.SenderBusinessController = myContainer.Resolve<ISenderBusinessController>("SenderBusinessController");
@@ -967,7 +968,7 @@ namespace Renlaza.AVS.Console
         {
             try
             {
-                FrmChat chat = new FrmChat(container);
+                FrmChat chat;
 
                 // There is one chat window per sender, kept in ChatsForms. A disposed window is
                 // replaced by a new one. message is null when the window is opened from a menu or
@@ -980,6 +981,7 @@ namespace Renlaza.AVS.Console
                 }
                 else
                 {
+                    chat = new FrmChat(container);
                     this.ChatsForms[userSender] = chat;
                     chat.LoadReply(userType, userSender, message);
                     chat.Show(this);
@@ -1251,11 +1253,10 @@ namespace Renlaza.AVS.Console
         /// <returns>Documento que contiene el control remoto o la transferencia de archivos.</returns>
         private DocumentWindow CreateDocument(string caption, System.Drawing.Size size)
         {
-            // Only an open remote-control document for the current agent is looked up, whatever
-            // caption is passed. If one is found, its controls are cleared and it is re-captioned
-            // and re-docked instead of a new document being made. At startup AgentSessionId is
-            // null, so the search key ends in " - " and the start page always gets a new document.
-            DocumentWindow existDocument = this.FindServiceDoc("RemoteControl");
+            // Only for a remote-control caption is the open remote-control document of the current
+            // agent looked up. If one is found, its controls are cleared and it is re-docked
+            // instead of a new document being made. Any other caption gets a new document.
+            DocumentWindow existDocument = caption == this.GetServiceName("RemoteControl") ? this.FindServiceDoc("RemoteControl") : null;
             DocumentWindow newDocument = null;
 
             if (existDocument == null)
@@ -1883,10 +1884,11 @@ namespace Renlaza.AVS.Console
             }
             else
             {
-                // The lookup uses the current AgentSessionId, not agentSessionCode. A new start
-                // request is sent only if a remote-control document for the current agent is open,
+                // The retried agent becomes current, so its document is found and the session that
+                // starts goes into it. A new start request is sent only if that document is open,
                 // and it reuses the password stored for agentSessionCode. agentSessionCode must
                 // still be in AgentList.
+                this.AgentSessionId = agentSessionCode;
                 DocumentWindow controller = this.FindServiceDoc("RemoteControl");
                 if (controller != null)
                 {

@@ -153,8 +153,14 @@ namespace Renlaza.AVS.Console.Tests
         {
             var gateway = this.StartGateway();
             var main = SignIn("alice", "alice123");
-            StartFromList(main, "A1002", 4, "pass1002");
+            // Beside a remote control of the same agent, which stays as it is.
+            StartFromList(main, "A1002", 3, "pass1002");
+            var desktop = Document(main, Msg("RemoteControl") + " - A1002");
+            Assert.True(gateway.WaitOutput("opens RC"));
+            ClickLater(main, main.Field<CtrAgentList>("ctrAgentList").Menu.Items[4]);
             var doc = Document(main, Msg("FileTransfer") + " - A1002");
+            Assert.NotSame(desktop, doc);
+            Assert.True(main.Call(() => desktop.Text == Msg("RemoteControl") + " - A1002" && desktop.Controls.ContainsKey("ctrRemoteControl")));
             var files = (CtrFileTransfer)doc.Controls["ctrFileTransfer"];
             Assert.True(Ui.WaitFor(() => main.Call(() => files.AgentFiles.Contains("notes.txt"))));
 
