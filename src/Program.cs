@@ -30,9 +30,9 @@ namespace Renlaza.AVS.Console
         /// </summary>
         private static void LoadCulture()
         {
-            var culture = ConfigurationManager.AppSettings["Language"];
+            var culture = ConfigurationManager.AppSettings["Language"] ?? string.Empty;
 
-            // A blank value or "auto" keeps the system culture.
+            // A missing or blank value or "auto" keeps the system culture.
             if (culture.Trim() != string.Empty && !culture.Equals("auto"))
             {
                 var cultureInfo = new CultureInfo(culture);

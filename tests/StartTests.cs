@@ -1,6 +1,11 @@
 namespace Renlaza.AVS.Console.Tests
 {
     using System;
+    using System.Configuration;
+    using System.IO;
+    using System.Reflection;
+    using System.Text.RegularExpressions;
+    using System.Threading;
     using System.Windows.Forms;
     using Renlaza.AVS.Common.Interfaces.Business.Console;
     using Renlaza.AVS.Common.Interfaces.UI.Console;
@@ -29,6 +34,26 @@ namespace Renlaza.AVS.Console.Tests
                 var user = login.Field<RadTextBox>("txtUsername");
                 Assert.True(Ui.WaitFor(() => login.Call(() => user.Enabled)), "the inputs were not enabled once connected");
                 Assert.Contains("Connected", login.Call(() => login.Field<RadTextBox>("txtStatus").Text));
+            }
+        }
+
+        [Fact]
+        public void CultureWithoutLanguageSettingStaysTheSystemOne()
+        {
+            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, text = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, Regex.Replace(text, "<add key=\"Language\"[^>]*>", string.Empty));
+                ConfigurationManager.RefreshSection("appSettings");
+                Assert.Null(ConfigurationManager.AppSettings["Language"]);
+                var culture = Thread.CurrentThread.CurrentCulture;
+                var program = typeof(FrmLogin).Assembly.GetType("Renlaza.AVS.Console.Program");
+                program.GetMethod("LoadCulture", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                Assert.Same(culture, Thread.CurrentThread.CurrentCulture);
+            }
+            finally
+            {
+                File.WriteAllText(file, text);
             }
         }
 
