@@ -19,7 +19,6 @@ namespace Renlaza.AVS.Console.Util
         /// <param name="fileName">Name of the file.</param>
         public static void ToPdf(RadGridView dataGridView, string fileName)
         {
-            MemoryStream mem = new MemoryStream();
             // A4 turned to landscape, with 30-point margins on every side.
             Document doc = new Document(PageSize.A4.Rotate(), 30f, 30f, 30f, 30f);
             PdfWriter.GetInstance(doc, new FileStream(fileName, FileMode.Create));
@@ -77,7 +76,6 @@ namespace Renlaza.AVS.Console.Util
             doc.AddHeader(fileName, string.Empty);
             doc.AddSubject(GetMessage("Copyright"));
             doc.Close();
-            mem.Close();
         }
 
         private static string GetMessage(string msgCode)
