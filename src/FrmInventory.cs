@@ -82,8 +82,8 @@ namespace Renlaza.AVS.Console
             {
                 // HandleException returns true when the policy asks for a rethrow; here that only
                 // decides whether the warning is shown, and the exception is not rethrown.
-                bool trowEx = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
-                if (trowEx) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                bool rethrow = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
+                if (rethrow) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -118,8 +118,8 @@ namespace Renlaza.AVS.Console
             }
             catch (Exception ex)
             {
-				bool trowEx = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
-                if (trowEx) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				bool rethrow = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
+                if (rethrow) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -146,8 +146,8 @@ namespace Renlaza.AVS.Console
             }
             catch (Exception ex)
             {
-                bool trowEx = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
-                if (trowEx) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                bool rethrow = ExceptionPolicy.HandleException(ex, "InterfaseExceptionPolicy");
+                if (rethrow) this.NotificationMessage("Win32Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

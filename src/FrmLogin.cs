@@ -139,7 +139,7 @@ namespace Renlaza.AVS.Console
             DialogResult = DialogResult.No;
             UseWaitCursor = true;
 
-            //Traducción de MetNu
+            //Traducción del menú
             LoadRadMenu();
 
             // The container must be assigned before InitConnection, because the connecting code

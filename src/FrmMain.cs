@@ -44,7 +44,7 @@ namespace Renlaza.AVS.Console
         private ToolWindow dockAgentList;
         private ToolWindow dockConsoleList;
         private ToolWindow dockInventory;
-        private DocumentWindow dockPprincipal;
+        private DocumentWindow dockPrincipal;
         private ToolWindow dockOutput;
 
         private PreviewControl preview;
@@ -498,8 +498,8 @@ namespace Renlaza.AVS.Console
         {
             // Shows the inventories in Configuration.AgentList. The menu item is enabled only
             // while that list is non-empty.
-            FrmInventory inventary = new FrmInventory(this.Configuration.AgentList);
-            inventary.Show(this);
+            FrmInventory inventory = new FrmInventory(this.Configuration.AgentList);
+            inventory.Show(this);
         }
 
         /// <summary>
@@ -796,20 +796,18 @@ namespace Renlaza.AVS.Console
         /// <returns>Document window.</returns>
         private DocumentWindow FindServiceDoc(string serviceName)
         {
-            DocumentWindow doc;
             try
             {
                 serviceName = this.GetServiceName(serviceName);
 
-                foreach (DockWindow controller in radDock.DockWindows)
+                foreach (DockWindow window in radDock.DockWindows)
                 {
                     // The match is on the full caption, so at most one remote-control and one
                     // file-transfer document per agent can be found. Returns null when nothing
                     // matches or the search fails.
-                    if (controller.Text.Equals(serviceName))
+                    if (window.Text.Equals(serviceName))
                     {
-                        doc = (DocumentWindow)controller;
-                        return doc;
+                        return (DocumentWindow)window;
                     }
                 }
             }
@@ -834,15 +832,15 @@ namespace Renlaza.AVS.Console
         {
             try
             {
-                foreach (DockWindow controller in radDock.DockWindows)
+                foreach (DockWindow window in radDock.DockWindows)
                 {
                     // Windows are picked by the localized caption prefix and must hold a control
                     // named "ctrRemoteControl". Each one gets its transfer menu rebuilt from
                     // Configuration.ConsoleList.
-                    if (controller.Text.StartsWith(GetMessage("RemoteControl")))
+                    if (window.Text.StartsWith(GetMessage("RemoteControl")))
                     {
                         CtrRemoteControl ctrRemoteControl =
-                                                   (CtrRemoteControl)controller.Controls["ctrRemoteControl"];
+                                                   (CtrRemoteControl)window.Controls["ctrRemoteControl"];
                         this.LoadTransferList(ctrRemoteControl);
                     }
                 }
@@ -1006,8 +1004,8 @@ namespace Renlaza.AVS.Console
         {
             try
             {
-                DocumentWindow controller = this.FindServiceDoc("RemoteControl");
-                if (controller == null)
+                DocumentWindow window = this.FindServiceDoc("RemoteControl");
+                if (window == null)
                 {
                     // GetSessionPassword may add the agent to AgentList and ask for a password.
                     // The request then goes out with whatever is stored, which is empty if the
@@ -1021,7 +1019,7 @@ namespace Renlaza.AVS.Console
                 {
                     // A document already open for this agent is only activated, so an agent has at
                     // most one remote-control document here.
-                    radDock.ActivateWindow(controller);
+                    radDock.ActivateWindow(window);
                 }
             }
             catch (Exception ex)
@@ -1048,8 +1046,8 @@ namespace Renlaza.AVS.Console
             {
                 // Same as remote control: an open file-transfer document for this agent is reused;
                 // otherwise a password is ensured and a start request is sent.
-                DocumentWindow controller = this.FindServiceDoc("FileTransfer");
-                if (controller == null)
+                DocumentWindow window = this.FindServiceDoc("FileTransfer");
+                if (window == null)
                 {
                     this.GetSessionPassword();
                     SenderBusinessController.RequestStartService(agentSessionId,
@@ -1058,7 +1056,7 @@ namespace Renlaza.AVS.Console
                 }
                 else
                 {
-                    radDock.ActivateWindow(controller);
+                    radDock.ActivateWindow(window);
                 }
             }
             catch (Exception ex)
@@ -1323,9 +1321,9 @@ namespace Renlaza.AVS.Console
 
                 // The start page is a document of its own. No agent is selected yet, so
                 // CreateDocument makes a new one.
-                this.dockPprincipal = this.CreateDocument(GetMessage("Principal"), this.preview.Size);
-                this.dockPprincipal.Image = Properties.Resources.inicio;
-                this.dockPprincipal.Controls.Add(this.preview);
+                this.dockPrincipal = this.CreateDocument(GetMessage("Principal"), this.preview.Size);
+                this.dockPrincipal.Image = Properties.Resources.inicio;
+                this.dockPrincipal.Controls.Add(this.preview);
             }
             catch (Exception ex)
             {
@@ -1513,7 +1511,7 @@ namespace Renlaza.AVS.Console
             }
         }
 
-        #region controller service thread
+        #region window service thread
 
         // ####################### Controller events #######################
 
@@ -1889,8 +1887,8 @@ namespace Renlaza.AVS.Console
                 // and it reuses the password stored for agentSessionCode. agentSessionCode must
                 // still be in AgentList.
                 this.AgentSessionId = agentSessionCode;
-                DocumentWindow controller = this.FindServiceDoc("RemoteControl");
-                if (controller != null)
+                DocumentWindow window = this.FindServiceDoc("RemoteControl");
+                if (window != null)
                 {
                     this.senderBusinessController.RequestStartService(agentSessionCode,
                                             this.Configuration.ServiceConfig.RemoteControlCode,
@@ -2375,7 +2373,7 @@ namespace Renlaza.AVS.Console
 
                 ctrRemoteControl.assignController(ref container);
 
-                ctrRemoteControl.AgentsessionId = this.AgentSessionId;
+                ctrRemoteControl.AgentSessionId = this.AgentSessionId;
 
                 // The caption must keep the "<name> - <agent id>" shape, because FindServiceDoc,
                 // the retry button and timerDocuments parse it.
@@ -2795,8 +2793,8 @@ namespace Renlaza.AVS.Console
         {
             if (this.InvokeRequired)
             {
-                CloseDocumentDelegate carga = new CloseDocumentDelegate(CloseDocument);
-                this.Invoke(carga, window);
+                CloseDocumentDelegate del = new CloseDocumentDelegate(CloseDocument);
+                this.Invoke(del, window);
                 return;
             }
 
@@ -2855,8 +2853,8 @@ namespace Renlaza.AVS.Console
         {
             if (this.InvokeRequired)
             {
-                ShowConnectingDelegate carga = new ShowConnectingDelegate(ShowReconnecting);
-                this.Invoke(carga);
+                ShowConnectingDelegate del = new ShowConnectingDelegate(ShowReconnecting);
+                this.Invoke(del);
                 return;
             }
 
@@ -2877,8 +2875,8 @@ namespace Renlaza.AVS.Console
         {
             if (this.InvokeRequired)
             {
-                ShowConnectingDelegate carga = new ShowConnectingDelegate(HideReconnecting);
-                this.Invoke(carga);
+                ShowConnectingDelegate del = new ShowConnectingDelegate(HideReconnecting);
+                this.Invoke(del);
                 return;
             }
 
@@ -2896,8 +2894,8 @@ namespace Renlaza.AVS.Console
         {
             if (this.InvokeRequired)
             {
-                ShowConnectingDelegate carga = new ShowConnectingDelegate(CloseWindow);
-                this.Invoke(carga);
+                ShowConnectingDelegate del = new ShowConnectingDelegate(CloseWindow);
+                this.Invoke(del);
                 return;
             }
 
@@ -2946,7 +2944,6 @@ namespace Renlaza.AVS.Console
                 // The timer is stopped first so that one tick closes the whole queued batch.
                 // CloseDocument and the cancel button start it again.
                 this.timerDocuments.Stop();
-                string windowClose = string.Empty;
                 string message = string.Empty;
 
                 foreach (DocumentWindow element in this.DocumentWindows)
@@ -2965,7 +2962,6 @@ namespace Renlaza.AVS.Console
                     // and asks for a password.
                     this.Configuration.AgentList.Remove(element.Text.Split('-')[1].Trim());
                     this.radDock.CloseWindow(element);
-                    windowClose = element.Text;
                 }
 
                 // The list is cleared after the loop rather than inside it, because removing from

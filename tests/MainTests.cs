@@ -44,7 +44,7 @@ namespace Renlaza.AVS.Console.Tests
                 main.Do(() => preview.CbxAgentInstaller.SelectedIndex = 2);
                 Assert.Equal(string.Format(url, 3), main.Call(() => preview.TxtAgentUrl.Text));
 
-                foreach (var panel in new[] { "dockAgentList", "dockConsoleList", "dockInventory", "dockOutput", "dockPprincipal" })
+                foreach (var panel in new[] { "dockAgentList", "dockConsoleList", "dockInventory", "dockOutput", "dockPrincipal" })
                 {
                     Assert.True(main.Call(() => Shown(main.Field<DockWindow>(panel))), panel);
                 }
@@ -457,7 +457,7 @@ namespace Renlaza.AVS.Console.Tests
             using (var gateway = new Gateway())
             {
                 var main = SignIn();
-                var home = main.Field<DocumentWindow>("dockPprincipal");
+                var home = main.Field<DocumentWindow>("dockPrincipal");
                 main.Do(() => main.Field<ToolStripItem>("rmiExit").PerformClick());
                 Assert.True(home.IsDisposed);
                 Assert.True(gateway.WaitOutput("alice closes"));

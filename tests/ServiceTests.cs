@@ -50,7 +50,7 @@ namespace Renlaza.AVS.Console.Tests
 
             // The inventory panel's remote control acts on the same agent: the open document is activated.
             var dock = main.Field<RadDock>("radDock");
-            main.Do(() => dock.ActivateWindow(main.Field<DocumentWindow>("dockPprincipal")));
+            main.Do(() => dock.ActivateWindow(main.Field<DocumentWindow>("dockPrincipal")));
             ClickLater(main, main.Field<CtrInventory>("ctrInventory").BtnAction.Items[3]);
             Assert.True(Ui.WaitFor(() => main.Call(() => dock.ActiveWindow) == doc));
             Assert.True(gateway.WaitOutput("alice starts RC on A1001: Client0"));

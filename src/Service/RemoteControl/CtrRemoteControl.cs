@@ -53,7 +53,7 @@ namespace Renlaza.AVS.Service.RemoteControl
         /// <summary>
         /// Gets or sets the code of the agent under remote control.
         /// </summary>
-        public string AgentsessionId { get; set; }
+        public string AgentSessionId { get; set; }
 
         /// <summary>
         /// Gets or sets the document window that holds the control.
@@ -89,7 +89,7 @@ namespace Renlaza.AVS.Service.RemoteControl
         /// </summary>
         public void StartSession()
         {
-            this.lblAgent.Text = string.Format(GetMessage("ServiceAgent"), this.AgentsessionId);
+            this.lblAgent.Text = string.Format(GetMessage("ServiceAgent"), this.AgentSessionId);
             ErrorsCode? answer = null;
             string failure = GetMessage("ServiceLost");
             try
