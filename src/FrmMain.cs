@@ -1511,7 +1511,7 @@ namespace Renlaza.AVS.Console
             }
         }
 
-        #region window service thread
+        #region controller service thread
 
         // ####################### Controller events #######################
 
