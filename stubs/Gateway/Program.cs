@@ -866,6 +866,8 @@ namespace Renlaza.AVS.Stubs.Gateway
                             p.Send("CLOSE");
                         }
 
+                        // Left before the socket closes, so a sign-in that follows at once finds it gone.
+                        Leave(p);
                         p.Client.Close();
                     }
 
